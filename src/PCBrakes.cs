@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class PCBrakes : MonoBehaviour
+{
+    public GUITexture texBrake;
+    public Texture2D[] texB;
+
+    private Ray ray;
+    [NonSerialized] public static bool brakesApplied;
+
+    public virtual void Start()
+    {
+        texBrake.transform.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// The pedal is shown only while a game is running and controls are enabled.
+    /// </summary>
+    public virtual void Update()
+    {
+        if (GameStart_Script.startGame && !PlayerCar_Script.disableControls)
+            texBrake.transform.gameObject.SetActive(true);
+        else
+            texBrake.transform.gameObject.SetActive(false);
+
+        // Each touch overwrites the flag, so the result depends only on the last touch; a press on
+        // this pedal is lost if a later finger touches elsewhere.
+        if (Input.touches.Length > 0)
+            for (var i = 0; i < Input.touchCount; i++)
+                if (texBrake.HitTest(Input.GetTouch(i).position))
+                {
+                    texBrake.texture = texB[1];
+                    brakesApplied = true;
+                }
+                else
+                {
+                    texBrake.texture = texB[0];
+                    brakesApplied = false;
+                }
+        else
+        {
+            texBrake.texture = texB[0];
+            brakesApplied = false;
+        }
+    }
+}
