@@ -20,7 +20,14 @@ public static class Program
         string line;
         while (!Engine.Quit && (line = Console.ReadLine()) != null)
         {
-            Command(line);
+            try
+            {
+                Command(line);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("cannot: " + e.Message);
+            }
             Show();
         }
     }
