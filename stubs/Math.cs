@@ -92,7 +92,6 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
     }
 
     public struct Ray

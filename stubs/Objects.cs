@@ -56,7 +56,6 @@ namespace UnityEngine
         public bool active
         {
             get { return activeSelf; }
-            set { activeSelf = value; }
         }
 
         public void SetActive(bool value)
@@ -106,24 +105,13 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
+        public AudioSource audio { get { return gameObject.GetComponent<AudioSource>(); } }
 
         public override string name
         {
             get { return gameObject.name; }
             set { gameObject.name = value; }
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
-        public T GetComponent<T>() where T : Component
-        {
-            return gameObject.GetComponent<T>();
         }
 
         public void SendMessage(string methodName, object value = null)
