@@ -118,9 +118,8 @@ public static class Program
     {
         Console.WriteLine("scene " + Application.loadedLevelName);
         foreach (Drawing d in Engine.Drawn) Console.WriteLine("  " + d);
-        foreach (GameObject go in Engine.Objects)
-            if (go.activeInHierarchy && go.GetComponent<GUITexture>() != null)
-                Console.WriteLine("  guitexture " + go.name + " \"" + go.GetComponent<GUITexture>().texture.name + "\" at " + go.GetComponent<GUITexture>().pixelInset);
+        foreach (GUITexture t in Engine.Objects.Where(go => go.activeInHierarchy).Select(go => go.GetComponent<GUITexture>()))
+            if (t != null) Console.WriteLine("  guitexture " + t.name + " \"" + t.texture.name + "\" at " + t.pixelInset);
     }
 
     static GameObject New(string name, GameObject parent = null, string tag = "Untagged", bool active = true)
