@@ -75,7 +75,8 @@ public static class Program
                 break;
             case "touch":
                 Engine.Touches.Clear();
-                Engine.Touches.Add(Engine.Objects.Select(go => go.GetComponent<GUITexture>()).First(t => t != null && t.name == words[1]).pixelInset.center);
+                foreach (string name in words.Skip(1))
+                    Engine.Touches.Add(Engine.Objects.Select(go => go.GetComponent<GUITexture>()).First(t => t != null && t.name == name).pixelInset.center);
                 break;
             case "release":
                 Engine.Touches.Clear();

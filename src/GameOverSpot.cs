@@ -18,8 +18,10 @@ public class GameOverSpot : MonoBehaviour
     void OnTriggerStay(Collider collision)
     {
         // The child at index (selected car number - 1) under the colliding root must be the active
-        // car. Any other object in the trigger does not count down the timer.
-        if (collision.transform.root.GetChild(SettingsGame.GetSelectedCarNum() - 1).name == carName)
+        // car. Any other object in the trigger, or a root with fewer children, does not count down
+        // the timer.
+        if (collision.transform.root.childCount >= SettingsGame.GetSelectedCarNum() &&
+            collision.transform.root.GetChild(SettingsGame.GetSelectedCarNum() - 1).name == carName)
         {
             // The timer is not reset when the car leaves, so time spent inside the zone adds up
             // across visits.

@@ -25,14 +25,14 @@ public class PCBrakes : MonoBehaviour
         else
             texBrake.transform.gameObject.SetActive(false);
 
-        // Each touch overwrites the flag, so the result depends only on the last touch; a press on
-        // this pedal is lost if a later finger touches elsewhere.
+        // The pedal is pressed while any touch is on it: the first such touch ends the search.
         if (Input.touches.Length > 0)
             for (var i = 0; i < Input.touchCount; i++)
                 if (texBrake.HitTest(Input.GetTouch(i).position))
                 {
                     texBrake.texture = texB[1];
                     brakesApplied = true;
+                    break;
                 }
                 else
                 {

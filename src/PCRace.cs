@@ -26,8 +26,7 @@ public class PCRace : MonoBehaviour
             texRace.transform.gameObject.SetActive(false);
 
 
-        // The last touch in the list decides raceApplied; an earlier touch on the pedal is
-        // overwritten by a later touch that misses it.
+        // The pedal is pressed while any touch is on it: the first such touch ends the search.
         if (Input.touches.Length > 0)
         {
             for (var i = 0; i < Input.touchCount; i++)
@@ -35,6 +34,7 @@ public class PCRace : MonoBehaviour
                 {
                     texRace.texture = texRc[1];
                     raceApplied = true;
+                    break;
                 }
                 else
                 {

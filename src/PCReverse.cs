@@ -26,8 +26,7 @@ public class PCReverse : MonoBehaviour
             texReverse.transform.gameObject.SetActive(false);
 
 
-        // Only the last touch counts, so holding reverse while another finger rests elsewhere can
-        // read as released.
+        // The pedal is pressed while any touch is on it: the first such touch ends the search.
         if (Input.touches.Length > 0)
         {
             for (var i = 0; i < Input.touchCount; i++)
@@ -35,6 +34,7 @@ public class PCReverse : MonoBehaviour
                 {
                     texReverse.texture = texRv[1];
                     reverseApplied = true;
+                    break;
                 }
                 else
                 {

@@ -178,33 +178,31 @@ public class PlayerCar_Script : MonoBehaviour
             case 1:
                 gameObject.transform.position = new Vector3(1313.83f, gameObject.transform.position.y,
                     820.957f);
-                // rotation.x and rotation.z are quaternion components, not angles, and are passed
-                // as Euler angles here.
-                gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.rotation.x, 109f,
-                    gameObject.transform.rotation.z));
+                gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.eulerAngles.x, 109f,
+                    gameObject.transform.eulerAngles.z));
                 break;
             case 2:
                 gameObject.transform.position = new Vector3(212.2064f, gameObject.transform.position.y, 349.0016f);
-                gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.rotation.x, 105.29f,
-                    gameObject.transform.rotation.z));
+                gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.eulerAngles.x, 105.29f,
+                    gameObject.transform.eulerAngles.z));
                 break;
             case 3:
                 gameObject.transform.position = new Vector3(1202.724f, gameObject.transform.position.y, 361.8909f);
-                gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.rotation.x, 147.91f,
-                    gameObject.transform.rotation.z));
+                gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.eulerAngles.x, 147.91f,
+                    gameObject.transform.eulerAngles.z));
                 break;
             case 4:
                 gameObject.transform.position = new Vector3(872.7815f, gameObject.transform.position.y, 783.1175f);
-                gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.rotation.x,
-                    228.9475f, gameObject.transform.rotation.z));
+                gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.eulerAngles.x,
+                    228.9475f, gameObject.transform.eulerAngles.z));
                 break;
             case 5:
                 // Spot 5 moves the car 25 units back along z from wherever it stands in the scene.
                 var posZ = gameObject.transform.position.z - 25;
                 gameObject.transform.position = new Vector3(gameObject.transform.position.x,
                     gameObject.transform.position.y, posZ);
-                gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.rotation.x, 180f,
-                    gameObject.transform.rotation.z));
+                gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.eulerAngles.x, 180f,
+                    gameObject.transform.eulerAngles.z));
                 break;
             default:
                 print("----- PlayerCar_Script - should not run -----");

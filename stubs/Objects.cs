@@ -139,6 +139,20 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parent == null ? this : parent.root; } }
+        public int childCount { get { return children.Count; } }
+
+        // Degrees, as Quaternion.Euler takes them.
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                Quaternion q = rotation;
+                double d = 180 / Math.PI;
+                return new Vector3((float)(Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1)) * d),
+                    (float)(Math.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y)) * d),
+                    (float)(Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z)) * d));
+            }
+        }
 
         public Transform GetChild(int index)
         {

@@ -114,6 +114,12 @@ public class GameTests
         Assert.Equal(4, car.rigidbody.drag);
         Run("touch Reverse", "");
         Assert.True(car.FrontLeftWheel.motorTorque < 0 && car.FrontRightWheel.motorTorque < 0);
+
+        // A later finger on another pedal does not release the one held first.
+        Run("touch Brake Race", "");
+        Assert.Equal(0, car.FrontLeftWheel.motorTorque);
+        Run("touch Reverse Race", "");
+        Assert.True(car.FrontLeftWheel.motorTorque < 0);
     }
 
     [Fact]
