@@ -8,11 +8,11 @@ public class GameFinish_Script : MonoBehaviour
 {
     // Set by the package bar, the timer and the finish spot; cleared by GameStart_Script.
     public static bool gameFinished = false;
-    private SettingsGame eObject;
+    private SettingsGame settingsGame;
 
     void Start()
     {
-        eObject = FindObjectOfType(typeof(SettingsGame)) as SettingsGame;
+        settingsGame = FindObjectOfType(typeof(SettingsGame)) as SettingsGame;
     }
 
     void Update()
@@ -33,10 +33,10 @@ public class GameFinish_Script : MonoBehaviour
         if (state == 3)
             stars = performance == 100 ? 3 : (performance >= 75 ? 2 : 1);
 
-        eObject.SendMessage("SetGameOverState", state);
-        eObject.SendMessage("SetThisLevelPerformance", performance);
-        eObject.SendMessage("SetThisLevelTimeRemaining", (int)Timer_Script.timeLimit);
-        eObject.SendMessage("SetThisLevelStars", stars);
+        settingsGame.SendMessage("SetGameOverState", state);
+        settingsGame.SendMessage("SetThisLevelPerformance", performance);
+        settingsGame.SendMessage("SetThisLevelTimeRemaining", (int)Timer_Script.timeLimit);
+        settingsGame.SendMessage("SetThisLevelStars", stars);
 
         // The saved stars of the level are raised one at a time, and never lowered.
         int level = SettingsGame.GetGameLevel();

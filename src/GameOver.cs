@@ -15,7 +15,7 @@ public class GameOver : MonoBehaviour
     // Music
     private ManagerMusic myMusicManager;
     
-    private SettingsGame eObject;
+    private SettingsGame settingsGame;
 	
 	private string timeLimitText;
     
@@ -27,7 +27,7 @@ public class GameOver : MonoBehaviour
         // Sound
         mySoundManager = FindObjectOfType(typeof(ManagerSound)) as ManagerSound;
 
-        eObject = FindObjectOfType(typeof(SettingsGame)) as SettingsGame;
+        settingsGame = FindObjectOfType(typeof(SettingsGame)) as SettingsGame;
 
         // Enable menu Music
         myMusicManager.SendMessage("ChangeBgMusic", 1);
@@ -39,7 +39,7 @@ public class GameOver : MonoBehaviour
         // 31st.
         if (SettingsGame.GetGameOverState() == 3 && SettingsGame.GetGameLevelsUnlocked() < SettingsGame.GetGameLevel()+1 && SettingsGame.GetGameLevel() <30)
         {
-            eObject.SendMessage("SetGameLevelsUnlocked", SettingsGame.GetGameLevel()+1);
+            settingsGame.SendMessage("SetGameLevelsUnlocked", SettingsGame.GetGameLevel()+1);
             // This must run after the SendMessage above, because it reads the unlocked count back
             // and needs the new value.
             ReadWriteFile.NewlyUnlockedLineNumber(SettingsGame.GetGameLevelsUnlocked());
@@ -76,13 +76,13 @@ public class GameOver : MonoBehaviour
         int r = SettingsGame.GetThisLevelPerformance();
         GUI.Label(new Rect(Screen.width / 5.95f, Screen.height / 3.2f, Screen.width / 3.8f, Screen.height / 2), r + " / 100", GUI.skin.GetStyle("NormalTextFont"));
         
-        int fc = SettingsGame.GetThisLevelTimeRemaining();
+        int timeRemaining = SettingsGame.GetThisLevelTimeRemaining();
 		
 		// Remaining time is whole seconds, e.g. 125 shows as 02:05:00. Because the value is an
-		// int, (fc * 100) % 100 is always 0, so the last field always shows 00.
-		int minutes = fc / 60;
-		int seconds = fc % 60;
-		int fraction = (fc * 100) % 100;
+		// int, (timeRemaining * 100) % 100 is always 0, so the last field always shows 00.
+		int minutes = timeRemaining / 60;
+		int seconds = timeRemaining % 60;
+		int fraction = (timeRemaining * 100) % 100;
 			
 		timeLimitText = string.Format ("{0:00}:{1:00}:{2:00}", minutes, seconds, fraction);
 			
@@ -101,7 +101,7 @@ public class GameOver : MonoBehaviour
         if (GUI.Button(new Rect(Screen.width / 2.45f, Screen.height / 1.27f, Screen.width / 5.5f, Screen.height / 8.8f), string.Empty, GUI.skin.GetStyle("btnReplay")))
         {
             mySoundManager.SendMessage("BtnClickSoundPlay");
-            eObject.SendMessage("SetGameOverState", 0);
+            settingsGame.SendMessage("SetGameOverState", 0);
             Application.LoadLevel("GamePlayScene");
         }
 
@@ -110,8 +110,8 @@ public class GameOver : MonoBehaviour
         if (SettingsGame.GetGameOverState() == 3 && GUI.Button(new Rect(Screen.width - (Screen.width / 5.4f), Screen.height / 1.26f, Screen.width / 5.5f, Screen.height / 9.5f), string.Empty, GUI.skin.GetStyle("btnNext")))
         {
             mySoundManager.SendMessage("BtnClickSoundPlay");
-            eObject.SendMessage("SetGameOverState", 0);
-            eObject.SendMessage("SetGameLevel", SettingsGame.GetGameLevel() + 1);
+            settingsGame.SendMessage("SetGameOverState", 0);
+            settingsGame.SendMessage("SetGameLevel", SettingsGame.GetGameLevel() + 1);
             Application.LoadLevel("GamePlayScene");
         }
     }

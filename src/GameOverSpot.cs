@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Finish zone. The selected car must stay inside it until timeTaken runs out, and then the game is
+/// Finish zone. The selected car must stay inside it until timeLeft runs out, and then the game is
 /// flagged as finished.
 /// </summary>
 public class GameOverSpot : MonoBehaviour
 {
-    internal float timeTaken = 40;
+    internal float timeLeft = 40;
     private string carName;
 
     // Use this for initialization
@@ -25,8 +25,8 @@ public class GameOverSpot : MonoBehaviour
         {
             // The timer is not reset when the car leaves, so time spent inside the zone adds up
             // across visits.
-            timeTaken -= Time.deltaTime;
-            if (timeTaken < 0)
+            timeLeft -= Time.deltaTime;
+            if (timeLeft < 0)
             {
                 print("Reached to finished ----------- ");
                 GameFinish_Script.gameFinished = true;

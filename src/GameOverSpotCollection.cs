@@ -15,9 +15,9 @@ public class GameOverSpotCollection : MonoBehaviour
     {
         // Levels cycle through six spots: levels 1 to 5 use indices 0 to 4, and every multiple of
         // 6 uses index 5. For example, level 13 uses index 0.
-        int myInt = (SettingsGame.GetGameLevel() % 6 == 0)? 5 :(SettingsGame.GetGameLevel() % 6 - 1);
-        startingPositionBackColliders[myInt].SetActive(true);
-        finishSpots[myInt].SetActive(true);
+        int spotIndex = (SettingsGame.GetGameLevel() % 6 == 0)? 5 :(SettingsGame.GetGameLevel() % 6 - 1);
+        startingPositionBackColliders[spotIndex].SetActive(true);
+        finishSpots[spotIndex].SetActive(true);
         // The chosen objects are activated before the others are destroyed. Every entry still
         // inactive at this point is destroyed, so only the selected spot survives.
         DestroyOthers(startingPositionBackColliders);

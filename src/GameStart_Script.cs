@@ -12,7 +12,7 @@ public class GameStart_Script : MonoBehaviour
     public Font textFont;
     // Music
     private ManagerMusic myMusicManager;
-    private SettingsGame eObject;
+    private SettingsGame settingsGame;
     public static bool startGame = false;
     
     // Use this for initialization
@@ -32,14 +32,14 @@ public class GameStart_Script : MonoBehaviour
         // Enable menu Music
         myMusicManager.SendMessage("ChangeBgMusic", 2);
 
-        eObject = FindObjectOfType(typeof(SettingsGame)) as SettingsGame;
+        settingsGame = FindObjectOfType(typeof(SettingsGame)) as SettingsGame;
         // The outcome and the previous level's results are cleared so a new run never shows stale
         // values.
-        eObject.SendMessage("SetGameOverState", 0);
+        settingsGame.SendMessage("SetGameOverState", 0);
 
-        eObject.SendMessage("SetThisLevelPerformance", 0);
-        eObject.SendMessage("SetThisLevelTimeRemaining", 0);
-        eObject.SendMessage("SetThisLevelStars", 0);
+        settingsGame.SendMessage("SetThisLevelPerformance", 0);
+        settingsGame.SendMessage("SetThisLevelTimeRemaining", 0);
+        settingsGame.SendMessage("SetThisLevelStars", 0);
         // startGame is static, so it must be set to false here or a reloaded scene would skip the
         // instructions.
         startGame = false;

@@ -6,12 +6,12 @@ using UnityEngine;
 public class Garage : MonoBehaviour
 {
     public GameObject[] cars;
-    private SettingsGame eObject;
+    private SettingsGame settingsGame;
 
     // Use this for initialization
     void Start()
     {
-        eObject = FindObjectOfType(typeof(SettingsGame)) as SettingsGame;
+        settingsGame = FindObjectOfType(typeof(SettingsGame)) as SettingsGame;
         // The car number must be set before CarToLoad reads it.
         CarForThisLevel();
         CarToLoad();
@@ -19,8 +19,8 @@ public class Garage : MonoBehaviour
 
     void CarToLoad()
     {
-        int myInt = SettingsGame.GetSelectedCarNum() - 1;
-        cars[myInt].SetActive(true);
+        int carIndex = SettingsGame.GetSelectedCarNum() - 1;
+        cars[carIndex].SetActive(true);
         DestroyOthers(cars);
     }
 
@@ -30,19 +30,19 @@ public class Garage : MonoBehaviour
         // car 4.
         if (SettingsGame.GetGameLevel() < 10)
         {
-            eObject.SendMessage("SetSelectedCarNum", 1);
+            settingsGame.SendMessage("SetSelectedCarNum", 1);
         }
         else if (SettingsGame.GetGameLevel() >= 10 && SettingsGame.GetGameLevel() < 17)
         {
-            eObject.SendMessage("SetSelectedCarNum", 2);
+            settingsGame.SendMessage("SetSelectedCarNum", 2);
         }
         else if (SettingsGame.GetGameLevel() >= 17 && SettingsGame.GetGameLevel() < 25)
         {
-            eObject.SendMessage("SetSelectedCarNum", 3);
+            settingsGame.SendMessage("SetSelectedCarNum", 3);
         }
 		else
         {
-            eObject.SendMessage("SetSelectedCarNum", 4);
+            settingsGame.SendMessage("SetSelectedCarNum", 4);
         }
     }
 

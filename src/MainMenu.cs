@@ -19,7 +19,7 @@ public class MainMenu : MonoBehaviour
     private ManagerSound mySoundManager;
     // Music
     private ManagerMusic myMusicManager;
-    private SettingsGame eObject;
+    private SettingsGame settingsGame;
     private bool soundValue = true;
 
     /// <summary>
@@ -37,7 +37,7 @@ public class MainMenu : MonoBehaviour
     {
         mySoundManager = FindObjectOfType(typeof(ManagerSound)) as ManagerSound;
         myMusicManager = FindObjectOfType(typeof(ManagerMusic)) as ManagerMusic;
-        eObject = FindObjectOfType(typeof(SettingsGame)) as SettingsGame;
+        settingsGame = FindObjectOfType(typeof(SettingsGame)) as SettingsGame;
 
         // The toggle starts from the stored sound setting, so the menu matches what was saved.
         soundValue = SettingsGame.GetIsSound();
@@ -57,7 +57,7 @@ public class MainMenu : MonoBehaviour
 
     void OnGUI()
     {
-        bool soundVar1 = true;
+        bool soundToggle = true;
 
         // A non-uniform scale stretches the layout to fill the screen, e.g. at 2048x1536 both
         // factors are 2.
@@ -100,15 +100,15 @@ public class MainMenu : MonoBehaviour
             Application.OpenURL("https://www.facebook.com/ElmeRaGamesStudio");
         }
 
-        soundVar1 = GUI.Toggle(new Rect(20f, 590f, 241f, 103f), soundValue, string.Empty);
+        soundToggle = GUI.Toggle(new Rect(20f, 590f, 241f, 103f), soundValue, string.Empty);
 
         // Sound
-        if (soundVar1 != soundValue)
+        if (soundToggle != soundValue)
         {
-            if (soundVar1)
+            if (soundToggle)
             {
                 print("Sound: " + !soundValue);
-                eObject.SendMessage("SetIsSound", 1);
+                settingsGame.SendMessage("SetIsSound", 1);
                 print("MM_Sound Enabled: " + SettingsGame.GetIsSound());
                 myMusicManager.SendMessage("PlayBgMusic");
                 // The click sound plays after the setting changes, so it follows the new on/off
@@ -118,13 +118,13 @@ public class MainMenu : MonoBehaviour
             else
             {
                 print("Sound: " + !soundValue);
-                eObject.SendMessage("SetIsSound", 0);
+                settingsGame.SendMessage("SetIsSound", 0);
                 print("MM_Sound Disabled: " + SettingsGame.GetIsSound());
                 myMusicManager.SendMessage("StopBgMusic");
                 mySoundManager.SendMessage("BtnClickSoundPlay");
             }
 
-            soundValue = soundVar1;
+            soundValue = soundToggle;
         }
         GUI.matrix = svMat; // restore matrix
     }

@@ -132,10 +132,10 @@ public class ManagerMusic : MonoBehaviour
     /// Takes the car's audio pitch, 1 to 2, so volume becomes 0.3 to 1.3 and pitch 0.2 to 1.2; at
     /// pitch 1.5 that gives volume 0.8 and pitch 0.7.
     /// </summary>
-    public virtual void ChangeBgMusicVolume(float flag)
+    public virtual void ChangeBgMusicVolume(float carPitch)
     {
-        backgroundMusicAS.volume = flag - .7f;
-        backgroundMusicAS.pitch = flag - .8f;
+        backgroundMusicAS.volume = carPitch - .7f;
+        backgroundMusicAS.pitch = carPitch - .8f;
     }
 
     public virtual void PlaySkiddingSound()

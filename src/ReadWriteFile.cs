@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ReadWriteFile : MonoBehaviour
 {
-		SettingsGame eObject;
+		SettingsGame settingsGame;
 
 		#region Awake & Start
 		public virtual void Awake ()
@@ -32,7 +32,7 @@ public class ReadWriteFile : MonoBehaviour
 		public virtual void InitializeValues ()
 		{
 				print ("----------------------====== INITIALIZING RWF ======-------------");
-				eObject = (SettingsGame)FindObjectOfType (typeof(SettingsGame));
+				settingsGame = (SettingsGame)FindObjectOfType (typeof(SettingsGame));
 		}
 		#endregion
 

@@ -12,7 +12,7 @@ public class SelectLevel : MonoBehaviour
 		public Font textFont;
 		ManagerSound mySoundManager;
 		ManagerMusic myMusicManager;
-		SettingsGame eObject;
+		SettingsGame settingsGame;
 		public Font levelNumberFont;
 		public Color levelFontColor;
 
@@ -37,7 +37,7 @@ public class SelectLevel : MonoBehaviour
 		{
 				myMusicManager = (ManagerMusic)FindObjectOfType (typeof(ManagerMusic));
 				mySoundManager = (ManagerSound)FindObjectOfType (typeof(ManagerSound));
-				eObject = (SettingsGame)FindObjectOfType (typeof(SettingsGame));
+				settingsGame = (SettingsGame)FindObjectOfType (typeof(SettingsGame));
 				level = SettingsGame.GetGameLevelsUnlocked (); 
 				levelStars [0] = 0;
 				print ("---- SelectLevel - Level: " + SettingsGame.GetGameLevel () + "  LevelUnlocked: " + level);
@@ -127,28 +127,28 @@ public class SelectLevel : MonoBehaviour
 														print ("Load Level Number: " + number + "  ==== UnLocked");
 														// The chosen level is sent to SettingsGame before
 														// the loading scene starts.
-														eObject.SendMessage ("SetGameLevel", number);
+														settingsGame.SendMessage ("SetGameLevel", number);
 														Application.LoadLevel ("LoadingScene");
 												}
 												break;
 										case 1:
 												if (GUI.Button (new Rect (moveX, moveY, sizeBtn, sizeBtn), "" + number, GUI.skin.GetStyle ("star1"))) {
 														print ("Load Level Number: " + number + "  ==== UnLocked");
-														eObject.SendMessage ("SetGameLevel", number);
+														settingsGame.SendMessage ("SetGameLevel", number);
 														Application.LoadLevel ("LoadingScene");
 												}
 												break;
 										case 2:
 												if (GUI.Button (new Rect (moveX, moveY, sizeBtn, sizeBtn), "" + number, GUI.skin.GetStyle ("star2"))) {
 														print ("Load Level Number: " + number + "  ==== UnLocked");
-														eObject.SendMessage ("SetGameLevel", number);
+														settingsGame.SendMessage ("SetGameLevel", number);
 														Application.LoadLevel ("LoadingScene");
 												} 
 												break;
 										case 3:
 												if (GUI.Button (new Rect (moveX, moveY, sizeBtn, sizeBtn), "" + number, GUI.skin.GetStyle ("star3"))) {
 														print ("Load Level Number: " + number + "  ==== UnLocked");
-														eObject.SendMessage ("SetGameLevel", number);
+														settingsGame.SendMessage ("SetGameLevel", number);
 														Application.LoadLevel ("LoadingScene");
 												}
 												break;
