@@ -73,8 +73,7 @@ public class GameOver : MonoBehaviour
         else if (SettingsGame.GetGameOverState() == 3)
             GUI.Label(new Rect(Screen.width / 20, Screen.height / 4f, Screen.width / 1.6f, Screen.height / 4), "Level Completed", GUI.skin.GetStyle("NormalTextFont"));
 
-        int r = SettingsGame.GetThisLevelPerformance();
-        GUI.Label(new Rect(Screen.width / 5.95f, Screen.height / 3.2f, Screen.width / 3.8f, Screen.height / 2), r + " / 100", GUI.skin.GetStyle("NormalTextFont"));
+        GUI.Label(new Rect(Screen.width / 5.95f, Screen.height / 3.2f, Screen.width / 3.8f, Screen.height / 2), SettingsGame.GetThisLevelPerformance() + " / 100", GUI.skin.GetStyle("NormalTextFont"));
         
         int timeRemaining = SettingsGame.GetThisLevelTimeRemaining();
 		

@@ -80,7 +80,7 @@ public class MainMenu : MonoBehaviour
         GUI.skin.label.fontSize = GUI.skin.GetStyle("NormalTextFont").fontSize;
         GUI.skin.button.fontSize = Screen.width / 35;
 
-        GUI.DrawTexture(new Rect(0, 0, 1024f, 768f), bgTexture);
+        GUI.DrawTexture(new Rect(0, 0, originalWidth, originalHeight), bgTexture);
         // [1024, 768]
         if (GUI.Button(new Rect(29f, 435f, 290f, 134f), string.Empty, GUI.skin.GetStyle("btnPlayGame")))
         {

@@ -69,7 +69,7 @@ public class PauseController_Script : MonoBehaviour
                 // to 1 or the next scene stays frozen.
                 Time.timeScale = 0;
 
-                GUI.DrawTexture(new Rect(0, 0, 1024, 768), bgPause);
+                GUI.DrawTexture(new Rect(0, 0, originalWidth, originalHeight), bgPause);
 
                 if (GUI.Button(new Rect(364, 290, 297, 89), string.Empty, GUI.skin.GetStyle("btnResume")))
                     resumed = true;

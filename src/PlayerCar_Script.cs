@@ -143,10 +143,10 @@ public class PlayerCar_Script : MonoBehaviour
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 
 
-        if ((GameStart_Script.startGame && !disableControls))
+        if (GameStart_Script.startGame && !disableControls)
         {
             // Brake overrides the accelerator, and reverse overrides both by being set last.
-            if ((PCRace.raceApplied && !PCBrakes.brakesApplied)) speedFactor = 1;
+            if (PCRace.raceApplied && !PCBrakes.brakesApplied) speedFactor = 1;
 
             else speedFactor = 0;
 

@@ -60,12 +60,10 @@ public class RockControl_Script : MonoBehaviour
 
 		public virtual void DestroyOthers (GameObject[] goArr)
 		{
-				int i = 0;
 				foreach (GameObject go in goArr) {
-						if (goArr [i].active == false) {
-								Destroy (goArr [i]);
+						if (go.active == false) {
+								Destroy (go);
 						}
-						i++;
 				}
 		}//DestroyOthers ()
 		#endregion

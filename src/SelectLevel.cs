@@ -95,8 +95,7 @@ public class SelectLevel : MonoBehaviour
 				float startPosY = Screen.height / 2.02f - 1 * sizeBtn - Screen.width * 0.001f;
 				float moveX = startPosX;
 				float moveY = startPosY;
-				int number;
-				number = 0;
+				int number = 0;
 				
 				// paging holds the first level number on the page. With fifteen buttons per page,
 				// page 1 shows levels 1 to 15 and page 16 shows levels 16 to 30.

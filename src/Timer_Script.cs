@@ -27,7 +27,7 @@ public class Timer_Script : MonoBehaviour
 				// roundSize runs from 1 to 30, so level 31 counts as 1. Level 10 gets 300 - 35 =
 				// 265 seconds and level 30 gets 195.
 				int roundSize = SettingsGame.GetGameLevel () % 30 == 0 ? 30 : SettingsGame.GetGameLevel () % 30;
-				timeLimit = 300.0f - (roundSize) * 3.5f;
+				timeLimit = 300.0f - roundSize * 3.5f;
 				// Resets timeScale so deltaTime counts down at normal speed even if it was left
 				// changed.
 				Time.timeScale = 1f;
